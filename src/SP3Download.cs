@@ -55,9 +55,10 @@ namespace SP3Gate
             string fileName = url.Substring(url.LastIndexOf('/') + 1);
             try
             {
+                //失败时不覆盖已有文件
                 using (WebClient client = new WebClient())
                 {
-                    client.DownloadFile(url, Path.Combine(filePath, fileName));
+                    File.WriteAllBytes(Path.Combine(filePath, fileName), client.DownloadData(url));
                 }
                 MailBox.AddMsg(fileName + " OK");
             }

@@ -277,7 +277,11 @@ namespace SP3Gate
             // Process.Start on a folder path opens it in the shell.
             if (Directory.Exists(tbOutFilepath.Text))
             {
-                Process.Start(tbOutFilepath.Text);
+                // Mono's shell-execute of a folder fails on Linux; xdg-open opens it there.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    Process.Start("xdg-open", "\"" + tbOutFilepath.Text + "\"");
+                else
+                    Process.Start(tbOutFilepath.Text);
             }
         }
 

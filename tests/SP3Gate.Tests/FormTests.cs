@@ -232,6 +232,7 @@ namespace SP3Gate.Tests
             frmMain form = NewForm(new DateTime(2020, 1, 1), new DateTime(2020, 1, 3), "rbigs");
             string outDir = Environment.CurrentDirectory;
             Get<TextBox>(form, "tbOutFilepath").Text = outDir;
+            File.WriteAllText("igs20865.sp3.Z", "kept");
             Call(form, "btStartDownloadThreads_Click");
             Assert.Equal(6, MailBox.TotalMsgCount);
             for (int i = 0; i < 300 && MailBox.listMessages.Count < 6; i++)
@@ -245,6 +246,7 @@ namespace SP3Gate.Tests
                 lines.Select(l => l.Substring(6)).Where(l => l.EndsWith(" OK")).OrderBy(l => l, StringComparer.Ordinal));
             Assert.Contains(lines, l => l.Contains("igs20865.sp3.Z : "));
             Assert.Contains(lines, l => l.Contains("brdc0030.20n.Z : "));
+            Assert.Equal("kept", File.ReadAllText("igs20865.sp3.Z"));
             Assert.Equal(File.ReadAllBytes(Path.Combine(server.Root, "gnss/products/2086/igs20864.sp3.Z")), File.ReadAllBytes(Path.Combine(outDir, "igs20864.sp3.Z")));
             Assert.Equal(File.ReadAllBytes(Path.Combine(server.Root, "gnss/data/daily/2020/001/20n/brdc0010.20n.Z")), File.ReadAllBytes(Path.Combine(outDir, "brdc0010.20n.Z")));
 
