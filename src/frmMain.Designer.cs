@@ -28,16 +28,17 @@ namespace SP3Gate
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmMain));
             this.tbUrl = new System.Windows.Forms.TextBox();
             this.rbigr = new System.Windows.Forms.RadioButton();
             this.rbigu = new System.Windows.Forms.RadioButton();
             this.rbigs = new System.Windows.Forms.RadioButton();
             this.btStartDownloadThreads = new System.Windows.Forms.Button();
-            this.timer1 = new System.Windows.Forms.Timer();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.btViewFiles = new System.Windows.Forms.Button();
             this.tbmessagebox = new System.Windows.Forms.TextBox();
-            this.timer2 = new System.Windows.Forms.Timer();
+            this.timer2 = new System.Windows.Forms.Timer(this.components);
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.tabPage2 = new System.Windows.Forms.TabPage();

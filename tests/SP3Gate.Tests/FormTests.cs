@@ -128,8 +128,10 @@ namespace SP3Gate.Tests
         [Fact]
         public void ProgramOpensWindowWithHostsAndLanguages()
         {
+            System.Windows.Forms.Timer timer = null;
             RunProgram(form =>
             {
+                timer = Get<System.Windows.Forms.Timer>(form, "timer2");
                 ComboBox hosts = Get<ComboBox>(form, "cbHostNo");
                 Assert.Equal(3, hosts.Items.Count);
                 Assert.Equal(0, hosts.SelectedIndex);
@@ -137,6 +139,8 @@ namespace SP3Gate.Tests
                 Assert.Equal("开始", Str("strGo"));
                 Assert.Equal(Str("strGo"), Get<Button>(form, "btStartDownloadThreads").Text);
             });
+            // Closing the window disposes its timers.
+            Assert.False(timer.Enabled);
         }
 
         [Fact]
