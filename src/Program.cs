@@ -9,7 +9,7 @@ namespace SP3Gate
     static class Program
     {
         /// <summary>
-        /// Sets the UI culture from "lang=N" in Settings.txt, read where Form1_Load reads it.
+        /// Sets the UI culture from "lang=N" in Settings.txt, read where frmMain_Load reads it.
         /// No file or a bad line leaves 0, the neutral (Chinese) texts.
         /// </summary>
         [STAThread]

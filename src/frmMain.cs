@@ -19,7 +19,7 @@ namespace SP3Gate
         /// </summary>
         public int lang=0;//中0英1俄2葡3西4
         /// <summary>
-        /// True while Form1_Load sets cbLanguage from the settings file, so the restart prompt in
+        /// True while frmMain_Load sets cbLanguage from the settings file, so the restart prompt in
         /// cbLanguage_SelectedIndexChanged is not shown at startup.
         /// </summary>
         private bool Formloading;
@@ -147,7 +147,7 @@ namespace SP3Gate
         /// SelectedIndex must be set while Formloading is true, so the change handler stays silent.
         /// A missing file, an empty file or a bad number leaves lang at 0.
         /// </summary>
-        private void Form1_Load(object sender, EventArgs e)
+        private void frmMain_Load(object sender, EventArgs e)
         {
             Formloading = true;
 
