@@ -79,7 +79,7 @@ namespace SP3Gate
         /// igs and igr add one file per day. Otherwise igu adds four per day, at _00, _06, _12 and
         /// _18. Each entry takes the output folder as it stands when the URLs are built.
         /// </summary>
-        private void sp3_Click(int week, int dayofweek)
+        private void AddSP3Downloads(int week, int dayofweek)
         {           
             if (rbigs.Checked)
             {
@@ -355,8 +355,8 @@ namespace SP3Gate
                     tmputc = TimeTrans.JDTime2CMTime(tmpjd);
                     // Every day yields SP3 entries keyed by GPS week and day of week, plus one
                     // broadcast entry keyed by year and day of year.
-                    sp3_Click(tmpgps.wn, tmpgps.GetDayofWeek());
-                    brdc_Click((int)tmputc.Y, tmputc.GetDOY());
+                    AddSP3Downloads(tmpgps.wn, tmpgps.GetDayofWeek());
+                    AddBrdcDownload((int)tmputc.Y, tmputc.GetDOY());
                 }
                 
             }
@@ -376,7 +376,7 @@ namespace SP3Gate
         /// <summary>
         /// One broadcast file per day, whichever product button is checked.
         /// </summary>
-        private void brdc_Click(int year,int doy)
+        private void AddBrdcDownload(int year,int doy)
         {           
                 BrdcDownload brdc = new BrdcDownload();
                 brdc.year = year;
