@@ -349,10 +349,8 @@ namespace SP3Gate
                     // Days advance by adding i to N; sn is copied unchanged from the start.
                     tmpjd.N= jd.N+i;
                     tmpjd.sn=jd.sn;
-                    GPStime tmpgps = new GPStime();
-                    UTCtime tmputc = new UTCtime(); 
-                    tmpgps = TimeTrans.JDTime2GPSTime(tmpjd);
-                    tmputc = TimeTrans.JDTime2CMTime(tmpjd);
+                    GPStime tmpgps = TimeTrans.JDTime2GPSTime(tmpjd);
+                    UTCtime tmputc = TimeTrans.JDTime2CMTime(tmpjd);
                     // Every day yields SP3 entries keyed by GPS week and day of week, plus one
                     // broadcast entry keyed by year and day of year.
                     AddSP3Downloads(tmpgps.wn, tmpgps.GetDayofWeek());
